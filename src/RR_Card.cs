@@ -3,8 +3,6 @@ using System.Reflection;
 using BepInEx;
 using HarmonyLib;
 using UnboundLib;
-using UnboundLib.Utils;
-using UnboundLib.Utils.UI;
 using UnityEngine;
 
 namespace RoundsCardRerollMod

@@ -1,11 +1,8 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using BepInEx;
-using BepInEx.Configuration;
 using HarmonyLib;
 using UnboundLib;
 using UnboundLib.Cards;
-using UnboundLib.GameModes;
 
 namespace RoundsCardRerollMod
 {
