@@ -64,17 +64,24 @@ namespace Example
         }
 
         /// <summary>
-        /// Finds the class marked [BepInPlugin] in the mod's assembly, adds it to a GameObject (its
-        /// Awake runs then) and returns its Start coroutine.
+        /// Finds the class marked [BepInPlugin] in the mod's assembly and adds it to a GameObject;
+        /// its Awake runs then.
         /// </summary>
-        public static IEnumerator AddPlugin()
+        public static MonoBehaviour AddPlugin()
         {
             var pluginType = Assembly.Load("RoundsCardRerollMod").GetTypes()
                 .First(type => type.GetCustomAttribute<BepInPlugin>() != null);
-            var plugin = typeof(GameObject).GetMethod(nameof(GameObject.AddComponent))
+            return (MonoBehaviour)typeof(GameObject).GetMethod(nameof(GameObject.AddComponent))
                 .MakeGenericMethod(pluginType)
                 .Invoke(new GameObject(pluginType.Name), null);
-            var start = pluginType.GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic);
+        }
+
+        /// <summary>
+        /// The plug-in's Start coroutine, as the engine starts it.
+        /// </summary>
+        public static IEnumerator Start(MonoBehaviour plugin)
+        {
+            var start = plugin.GetType().GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic);
             return (IEnumerator)start.Invoke(plugin, null);
         }
 

@@ -17,7 +17,7 @@ namespace Example
             var one = Host.MakePlayer(0, 0, new Vector3(0f, 0f, 0f));
             var two = Host.MakePlayer(1, 1, new Vector3(2f, 0f, 0f));
 
-            var frames = Host.RunFrames(Host.AddPlugin(), int.MaxValue);
+            var frames = Host.RunFrames(Host.Start(Host.AddPlugin()), int.MaxValue);
             Console.WriteLine($"Plug-in started after {frames} frames of waiting; the pool holds {CardChoice.instance.cards.Length} cards.");
 
             foreach (var arg in args)
