@@ -11,16 +11,10 @@ namespace BepInEx
     {
         public BepInPlugin(string GUID, string Name, string Version)
         {
-            this.GUID = GUID;
             this.Name = Name;
-            this.Version = Version;
         }
 
-        public string GUID { get; }
-
         public string Name { get; }
-
-        public string Version { get; }
     }
 
     public abstract class BaseUnityPlugin : MonoBehaviour
@@ -39,16 +33,16 @@ namespace BepInEx.Logging
 {
     public class ManualLogSource
     {
+        private readonly string _sourceName;
+
         public ManualLogSource(string sourceName)
         {
-            SourceName = sourceName;
+            _sourceName = sourceName;
         }
-
-        public string SourceName { get; }
 
         public void LogInfo(object data)
         {
-            Console.WriteLine($"[Info   :{SourceName}] {data}");
+            Console.WriteLine($"[Info   :{_sourceName}] {data}");
         }
     }
 }

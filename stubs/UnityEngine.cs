@@ -23,24 +23,18 @@ namespace UnityEngine
         /// <summary>
         /// Copies the object with a copy of each of its components; the original is left as it was.
         /// </summary>
-        public static T Instantiate<T>(T original) where T : Object
+        public static GameObject Instantiate(GameObject original)
         {
-            var source = original as GameObject;
-            if (source == null)
-            {
-                throw new ArgumentException("Only GameObjects can be copied here.");
-            }
-
-            var copy = new GameObject(source.name + "(Clone)");
-            copy.transform.position = source.transform.position;
-            foreach (var component in source.Components.Where(c => !(c is Transform)))
+            var copy = new GameObject(original.name + "(Clone)");
+            copy.transform.position = original.transform.position;
+            foreach (var component in original.Components.Where(c => !(c is Transform)))
             {
                 var clone = (Component)component.MemberwiseClone();
                 Loaded.Add(clone);
                 copy.Attach(clone);
             }
 
-            return copy as T;
+            return copy;
         }
 
         /// <summary>
