@@ -109,6 +109,15 @@ namespace Example
         }
 
         /// <summary>
+        /// The number after the last '#' in the card's name, or 0 for a card without one.
+        /// </summary>
+        public static int Number(CardInfo card)
+        {
+            var name = card.cardName;
+            return int.TryParse(name.Substring(name.LastIndexOf('#') + 1), out var number) ? number : 0;
+        }
+
+        /// <summary>
         /// The player takes the card as the game does: it joins the player's cards, then the
         /// card's OnAddCard runs with the player's components.
         /// </summary>

@@ -48,8 +48,8 @@ namespace Example
             Console.WriteLine($"Health: player one {one.data.healthHandler.health:0.##}, player two {two.data.healthHandler.health:0.##}");
 
             var blockCards = Enumerable.Range(0, 1000)
-                .Select(_ => CardChoice.instance.GetRanomCard().GetComponent<CardInfo>().cardName)
-                .Count(name => int.TryParse(name.Substring(name.LastIndexOf('#') + 1), out var n) && n >= 131 && n <= 180);
+                .Select(_ => Host.Number(CardChoice.instance.GetRanomCard().GetComponent<CardInfo>()))
+                .Count(number => number >= 131 && number <= 180);
             Console.WriteLine();
             Console.WriteLine($"1000 draws gave {blockCards} cards numbered 131 to 180.");
 

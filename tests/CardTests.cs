@@ -85,7 +85,7 @@ namespace Tests
         {
             foreach (var card in Built)
             {
-                var number = int.Parse(card.cardName.Substring(card.cardName.Length - 3));
+                var number = Host.Number(card);
                 var kind = card.cardDescription.Substring(0, card.cardDescription.IndexOf(':'));
                 if (number > 180)
                 {

@@ -171,8 +171,7 @@ namespace Tests
         public void DrawsRarelyKeepABlockCard()
         {
             var numbers = Enumerable.Range(0, 1000)
-                .Select(_ => CardChoice.instance.GetRanomCard().GetComponent<CardInfo>().cardName)
-                .Select(name => name.Contains('#') ? int.Parse(name.Substring(name.Length - 3)) : 0)
+                .Select(_ => Host.Number(CardChoice.instance.GetRanomCard().GetComponent<CardInfo>()))
                 .ToList();
 
             Assert.InRange(numbers.Count(number => number >= 131 && number <= 180), 0, 5);
