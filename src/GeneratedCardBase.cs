@@ -586,9 +586,10 @@ namespace RoundsCardRerollMod
 
         /// <summary>
         /// Rerolls cards in place in each selected living player's currentCards list, then
-        /// reapplies stats and rebuilds the card bar. Dead players are never touched and are left
-        /// out of the card-bar rebuild. With rerollAll set, every slot is replaced. Otherwise a
-        /// positive fixedCount wins over fraction, and fraction is used only when fixedCount is 0.
+        /// reapplies stats and rebuilds the card bar. Dead players are never touched, but their
+        /// cards are put back on the rebuilt bar. With rerollAll set, every slot is replaced.
+        /// Otherwise a positive fixedCount wins over fraction, and fraction is used only when
+        /// fixedCount is 0.
         /// </summary>
         private static void RerollCards(Player source, bool includeSelf, bool includeOthers, bool rerollAll, float fraction, int fixedCount)
         {
@@ -599,7 +600,8 @@ namespace RoundsCardRerollMod
             if (cardPool == null || cardPool.Length == 0)
                 return;
 
-            List<Player> players = UnityEngine.Object.FindObjectsOfType<Player>()
+            Player[] allPlayers = UnityEngine.Object.FindObjectsOfType<Player>();
+            List<Player> players = allPlayers
                 .Where(p => p != null && p.data != null && !p.data.dead)
                 .ToList();
 
@@ -661,11 +663,11 @@ namespace RoundsCardRerollMod
             // Refresh the in-game HUD so players see their new cards.
             if (CardBarHandler.instance != null)
             {
-                // The whole bar is cleared and rebuilt from every living player's current list,
-                // not only the players that were rerolled. Cards are added under teamID, which is
-                // the key the bar uses here.
+                // The whole bar is cleared and rebuilt from every player's current list, dead
+                // ones included, not only the players that were rerolled. Cards are added under
+                // teamID, which is the key the bar uses here.
                 CardBarHandler.instance.ResetCardBards();
-                foreach (Player p in players)
+                foreach (Player p in allPlayers)
                 {
                     if (p == null || p.data == null || p.data.currentCards == null) continue;
                     foreach (CardInfo card in p.data.currentCards)

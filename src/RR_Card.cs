@@ -198,14 +198,14 @@ namespace RoundsCardRerollMod
                 var offset = (Vector2)(other.transform.position - origin);
                 if (offset.magnitude > radius) continue;
 
-                // The damage vector is damage on both axes, passed as the game's damage call
-                // expects.
-                other.data.healthHandler.CallTakeDamage(Vector2.one * damage, other.transform.position, source.gameObject, source, false);
+                // A target at the same spot as the source has no direction, so it is hit and
+                // pushed straight up.
+                var dir = offset.sqrMagnitude > 0.001f ? offset.normalized : Vector2.up;
+                // The damage vector points away from the source and is as long as the damage, as
+                // the game's damage call expects.
+                other.data.healthHandler.CallTakeDamage(dir * damage, other.transform.position, source.gameObject, source, false);
                 if (other.data.playerVel != null)
                 {
-                    // A target at the same spot as the source has no direction, so it is pushed
-                    // straight up.
-                    var dir = offset.sqrMagnitude > 0.001f ? offset.normalized : Vector2.up;
                     AddVelocity(other.data.playerVel, dir * force);
                 }
             }

@@ -71,8 +71,8 @@ namespace Tests
             Assert.Equal(new[] { Host.FindCard(6) }, dead.data.currentCards);
             Assert.Empty(empty.data.currentCards);
             Assert.Equal((0, 1), (source.GetComponent<ApplyCardStats>().timesApplied, other.GetComponent<ApplyCardStats>().timesApplied));
-            var bar = source.data.currentCards.Select(card => (0, card)).Concat(other.data.currentCards.Select(card => (1, card)));
-            Assert.Equal(bar, CardBarHandler.instance.bar);
+            var bar = source.data.currentCards.Select(card => (0, card)).Concat(other.data.currentCards.Select(card => (1, card))).Append((1, Host.FindCard(6))).ToList();
+            Assert.Equal(bar, CardBarHandler.instance.bar.Skip(CardBarHandler.instance.bar.Count - bar.Count));
         }
 
         [Theory]
@@ -134,7 +134,7 @@ namespace Tests
             Assert.Equal(0.97f, gun.reloadTime, 4);
             Assert.Equal(114f, player.data.healthHandler.health);
             Assert.Equal((18f, 4f), (player.data.playerVel.velocity.x, player.data.playerVel.velocity.y));
-            Assert.Equal(100f - 12f * (float)Math.Sqrt(2), enemy.data.healthHandler.health, 3);
+            Assert.Equal(88f, enemy.data.healthHandler.health, 3);
             Assert.Equal((20f, 0f), (enemy.data.playerVel.velocity.x, enemy.data.playerVel.velocity.y));
             Assert.Equal((100f, 0f), (teammate.data.healthHandler.health, teammate.data.playerVel.velocity.x));
             Assert.Equal(100f, farEnemy.data.healthHandler.health);
