@@ -1,8 +1,5 @@
-using System;
 using System.Reflection;
-using BepInEx;
 using HarmonyLib;
-using UnboundLib;
 using UnityEngine;
 
 namespace RoundsCardRerollMod

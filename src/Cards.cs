@@ -1,9 +1,3 @@
-using BepInEx;
-using HarmonyLib;
-using UnboundLib;
-using UnboundLib.Cards;
-using UnityEngine;
-
 namespace RoundsCardRerollMod
 {
     /// <summary>

@@ -1,9 +1,3 @@
-using UnboundLib;
-using UnboundLib.Cards;
-using UnityEngine;
-using RoundsCardRerollMod;
-using HarmonyLib;
-
 namespace RoundsCardRerollMod
 {
 /// <summary>

@@ -1,9 +1,3 @@
-using UnityEngine;
-using BepInEx;
-using HarmonyLib;
-using UnboundLib;
-using UnboundLib.Cards;
-
 namespace RoundsCardRerollMod
 {
     /// <summary>
