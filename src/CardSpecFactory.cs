@@ -138,7 +138,7 @@ namespace RoundsCardRerollMod
             // The seed depends only on index. For example, index 1 gives seed 17106. The same card
             // gets the same rolls on every run. Every rng call below is part of that sequence, so
             // adding, removing or reordering a call changes every roll after it.
-            var rng = new System.Random((9187 + index * 7919));
+            var rng = new System.Random(9187 + index * 7919);
 
             var isBlock = index >= 131 && index <= 180;
             var isReroll = index >= 181;
@@ -354,8 +354,7 @@ namespace RoundsCardRerollMod
         private static bool[] PickPrimaryStats(System.Random rng, int count)
         {
             var picksFlags = new bool[9];
-            var picks = Enumerable.Range(0, 9).OrderBy(_ => rng.Next()).Take(count).ToList();
-            foreach (var pick in picks)
+            foreach (var pick in Enumerable.Range(0, 9).OrderBy(_ => rng.Next()).Take(count))
             {
                 picksFlags[pick] = true;
             }

@@ -85,8 +85,7 @@ namespace RoundsCardRerollMod
             // registration.
             foreach (var type in CardTypeList.All)
             {
-                var method = buildCardGeneric.MakeGenericMethod(type);
-                method.Invoke(null, null);
+                buildCardGeneric.MakeGenericMethod(type).Invoke(null, null);
             }
 
             // Set only after the loop finishes. If an Invoke throws, the flag stays false.
@@ -207,8 +206,7 @@ namespace RoundsCardRerollMod
             var instance = Object.Instantiate(_templateArt);
             instance.name = $"EvlevelArt_{index:000}";
 
-            var tint = ColorFor(index);
-            TintObject(instance, tint);
+            TintObject(instance, ColorFor(index));
             LabelObject(instance, index);
 
             return instance;
@@ -258,8 +256,7 @@ namespace RoundsCardRerollMod
                     var current = (Color)prop.GetValue(component, null);
                     // Moves the current colour 25% of the way to the tint, so the original art
                     // still shows through.
-                    var next = Color.Lerp(current, tint, 0.25f);
-                    prop.SetValue(component, next, null);
+                    prop.SetValue(component, Color.Lerp(current, tint, 0.25f), null);
                 }
                 catch
                 {
